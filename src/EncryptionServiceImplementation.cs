@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using Actores.DependencyServices;
+
+namespace Actores.Droid
+{
+    public class EncryptionServiceImplementation : IEncryptionService
+    {
+        private const string EncryptionSalt = "ENCRYPTION_SALT_PLACEHOLDER";
+        private const string EncryptionPassword = "ENCRYPTION_PASSWORD_PLACEHOLDER";
+
+        public string Encrypt(string plainValue)
+        {
+            string cipherValue = "";
+            try
+            {
+                // Create an array from the salt string, using the ASCII encoding.
+                byte[] saltBytes = Encoding.ASCII.GetBytes(EncryptionSalt);
+
+                // Create the Rfc2898DeriveBytes for generating the key and IV.
+                var deriveBytes = new Rfc2898DeriveBytes(EncryptionPassword, saltBytes);
+
+                // Instantiate the RijndaelManaged object used as the Rijndael algorithm.
+                var cipher = new RijndaelManaged();
+
+                int keySizeInBytes = cipher.KeySize / 8;
+                int ivSizeInBytes = cipher.BlockSize / 8;
+                // Use the Rijndael alg's Key and IV derived from the password and salt.
+                cipher.Key = deriveBytes.GetBytes(keySizeInBytes);
+                cipher.IV = deriveBytes.GetBytes(ivSizeInBytes);
+                // Create an array from plainValue using UTF8 encoding.
+
+                byte[] cipherBytes;
+                using (ICryptoTransform encryptor = cipher.CreateEncryptor(cipher.Key, cipher.IV))
+                {
+                    byte[] data = Encoding.UTF8.GetBytes(plainValue);
+                    cipherBytes = InMemoryCrypt(data, encryptor);
+                }
+
+                // Convert the cipherBytes array to string and return it
+                cipherValue = Convert.ToBase64String(cipherBytes);
+            }
+            catch(Exception exception)
+            {
+                System.Diagnostics.Debug.WriteLine(exception.Message);
+            }
+            return cipherValue;
+        }
+
+        private static byte[] InMemoryCrypt(byte[] data, ICryptoTransform transform)
+        {
+            var memory = new System.IO.MemoryStream();
+            try
+            {
+                memory = new System.IO.MemoryStream();
+                using (Stream stream = new CryptoStream(memory, transform, CryptoStreamMode.Write))
+                {
+                    stream.Write(data, 0, data.Length);
+                }
+            }
+            catch(Exception exception)
+            {
+                System.Diagnostics.Debug.WriteLine(exception.Message);
+            }
+            return memory.ToArray();
+        }
+
+        public string Decrypt(string encryptedValue)
+        {
+            string plainValue = "";
+            try
+            {
+                byte[] saltBytes = Encoding.ASCII.GetBytes(EncryptionSalt);
+                var deriveBytes = new Rfc2898DeriveBytes(EncryptionPassword, saltBytes);
+
+                // Instantiate the RijndaelManaged object used as the Rijndael algorithm.
+                var securedEncryption = new RijndaelManaged();
+
+                int keySizeInBytes = securedEncryption.KeySize / 8;
+                int ivSizeInBytes = securedEncryption.BlockSize / 8;
+
+                // Use the Rijndael alg's Key and IV derived from the password and salt.
+                securedEncryption.Key = deriveBytes.GetBytes(keySizeInBytes);
+                securedEncryption.IV = deriveBytes.GetBytes(ivSizeInBytes);
+
+                byte[] cipherBytes;
+                using (ICryptoTransform decryptor = securedEncryption.CreateDecryptor(securedEncryption.Key, securedEncryption.IV))
+                {
+                    byte[] data = Convert.FromBase64String(encryptedValue);
+                    cipherBytes = InMemoryCrypt(data, decryptor);
+                }
+
+                // Convert the cipherBytes array to a UTF8 string and return it.
+                plainValue = Encoding.UTF8.GetString(cipherBytes);
+
+            }catch(Exception exception)
+            {
+                System.Diagnostics.Debug.WriteLine(exception.Message);
+            }
+            return plainValue;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using Actores.DependencyServices;
+
+namespace Actores.Droid
+{
+    public class FileHelper : IFileHelper
+    {
+        public string GetLocalFilePath(string filename)
+        {
+            string filelocalapth = "";
+            try
+            {
+                string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                filelocalapth = System.IO.Path.Combine(path, filename);
+            }catch(Exception exception)
+            {
+                System.Diagnostics.Debug.WriteLine(exception.Message);
+            } 
+            return filelocalapth;
+        }
+    }
+}
