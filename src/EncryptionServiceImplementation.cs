@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using System.Text;
 using Actores.DependencyServices;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Actores.Droid.EncryptionServiceImplementation))]
 namespace Actores.Droid
 {
     public class EncryptionServiceImplementation : IEncryptionService

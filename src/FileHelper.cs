@@ -1,6 +1,7 @@
 using System;
 using Actores.DependencyServices;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Actores.Droid.FileHelper))]
 namespace Actores.Droid
 {
     public class FileHelper : IFileHelper

@@ -10,7 +10,7 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Runtime;
 using Java.IO;
-using Plugin.Media;
+using Plugin.CurrentActivity;
 using Rg.Plugins.Popup;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -36,6 +36,7 @@ namespace Actores.Droid
             Forms.Init(this, bundle);
             UserDialogs.Init(() => this);
             Popup.Init(this, bundle);
+            CrossCurrentActivity.Current.Init(this, bundle);
             LoadApplication(new App());
             StrictMode.VmPolicy.Builder builder = new StrictMode.VmPolicy.Builder();
             StrictMode.SetVmPolicy(builder.Build());

@@ -2,6 +2,7 @@ using Actores.DependencyServices;
 using Android.Widget;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Actores.Droid.MessageImplementation))]
 namespace Actores.Droid
 {
     public class MessageImplementation : IMessage

@@ -3,9 +3,9 @@ using System.Threading.Tasks;
 using Actores.DependencyServices;
 using Android.App;
 using Android.Content;
-using Android.Provider;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Actores.Droid.PicturePickerImplementation))]
 namespace Actores.Droid
 {
     public class PicturePickerImplementation : IPicturePicker

@@ -9,7 +9,6 @@ using Java.IO;
 using Actores.DependencyServices;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using Android.Provider;
 using Plugin.CurrentActivity;
 
 [assembly: Dependency(typeof(SaveAndLoadImplementation))]

@@ -1,0 +1,7 @@
+namespace Actores.DependencyServices
+{
+    public interface IFileHelper
+    {
+        string GetLocalFilePath(string filename);
+    }
+}

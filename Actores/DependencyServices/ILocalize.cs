@@ -1,0 +1,10 @@
+using System.Globalization;
+
+namespace Actores.DependencyServices
+{
+    public interface ILocalize
+    {
+        CultureInfo GetCurrentCultureInfo();
+        void SetLocale(CultureInfo ci);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Actores.DependencyServices
+{
+    public interface IMessage
+    {
+        void LongAlert(string message);
+        void ShortAlert(string message);
+        void MicroAlert(string message);
+    }
+}
