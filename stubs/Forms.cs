@@ -1,9 +1,9 @@
 // Stand-in for Xamarin.Forms' Android platform: Forms.Init, the activity that loads the app, and the renderers'
 // base classes. Xamarin.Forms' own core, from NuGet, does the rest for real.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -93,18 +93,18 @@ namespace Xamarin.Forms.Platform.Android
 
     public static class Platform
     {
-        static readonly ConditionalWeakTable<VisualElement, IVisualElementRenderer> renderers = new ConditionalWeakTable<VisualElement, IVisualElementRenderer>();
+        static readonly Dictionary<VisualElement, IVisualElementRenderer> renderers = new Dictionary<VisualElement, IVisualElementRenderer>();
 
         public static IVisualElementRenderer CreateRendererWithContext(VisualElement element, Context context)
         {
             var renderer = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(element, context);
             if (renderer == null) return null;
             renderer.SetElement(element);
-            renderers.AddOrUpdate(element, renderer);
+            renderers[element] = renderer;
             return renderer;
         }
 
-        public static IVisualElementRenderer GetRenderer(VisualElement element) => renderers.TryGetValue(element, out var renderer) ? renderer : null;
+        public static IVisualElementRenderer GetRenderer(VisualElement element) => renderers.GetValueOrDefault(element);
     }
 
     public interface IVisualElementRenderer : IRegisterable
@@ -130,7 +130,6 @@ namespace Xamarin.Forms.Platform.Android
         public void SetElement(VisualElement element)
         {
             var oldElement = Element;
-            if (oldElement != null) oldElement.PropertyChanged -= OnElementPropertyChanged;
             Element = (TElement)element;
             Control ??= new TNativeView();
             element.PropertyChanged += OnElementPropertyChanged;

@@ -79,10 +79,8 @@ namespace Actores.Tests
             var storage = Launched.Get<ISaveAndLoad>();
             var progress = new List<double>();
             var completed = new TaskCompletionSource<bool>();
-            EventHandler<ProgressEventArgs> onProgress = (s, e) => { lock (progress) progress.Add(e.Percentage); };
-            EventHandler<CompleteDowloadEventArgs> onComplete = (s, e) => completed.TrySetResult(e.Completed);
-            storage.ProgressChanged += onProgress;
-            storage.CompleteChanged += onComplete;
+            storage.ProgressChanged += (s, e) => { lock (progress) progress.Add(e.Percentage); };
+            storage.CompleteChanged += (s, e) => completed.TrySetResult(e.Completed);
             var intents = Emulator.Intents.Count;
             var path = Path.Combine(Android.OS.Environment.ExternalStorageDirectory.Path, "acta.pdf");
             try
@@ -94,12 +92,7 @@ namespace Actores.Tests
                 var view = Emulator.Intents.Last();
                 Assert.Equal((Intent.ActionView, "application/pdf", path), (view.Action, view.Type, view.Data.Path));
             }
-            finally
-            {
-                storage.ProgressChanged -= onProgress;
-                storage.CompleteChanged -= onComplete;
-                File.Delete(path);
-            }
+            finally { File.Delete(path); }
         }
 
         [Fact]
