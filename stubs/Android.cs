@@ -222,13 +222,14 @@ namespace Java.Util
 {
     public class Locale
     {
-        readonly string name = (System.Environment.GetEnvironmentVariable("LANG") ?? "").Split('.')[0];
+        readonly string name;
 
-        Locale() { }
+        Locale(string name) => this.name = name;
 
-        public Locale(string language, string country) => name = language + "_" + country;
+        public Locale(string language, string country) : this(language + "_" + country) { }
 
-        public static Locale Default { get; set; } = new Locale();
+        // From LANG: es_MX.UTF-8 gives es_MX.
+        public static Locale Default { get; set; } = new Locale((System.Environment.GetEnvironmentVariable("LANG") ?? "").Split('.')[0]);
 
         public override string ToString() => name;
     }
