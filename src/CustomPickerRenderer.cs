@@ -22,10 +22,10 @@ namespace Actores.Droid
 
                 Control?.SetPadding(20, 20, 20, 20);
 
-                if (e.OldElement != null || e.NewElement != null)
+                if (e.NewElement != null)
                 {
                     var customPicker = e.NewElement as CustomPicker;
-                    Control.TextSize = Control.TextSize * (customPicker.FontSize_ * 0.01f);
+                    Control.SetTextSize(Android.Util.ComplexUnitType.Px, Control.TextSize * (customPicker.FontSize_ * 0.01f));
                     Control.SetHintTextColor(Android.Graphics.Color.ParseColor(customPicker.PlaceholderColor));
                 }
             }

@@ -64,6 +64,7 @@ namespace Actores.Droid
             catch(Exception exception)
             {
                 System.Diagnostics.Debug.WriteLine(exception.Message);
+                throw;
             }
             return memory.ToArray();
         }

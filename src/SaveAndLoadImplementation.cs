@@ -30,8 +30,8 @@ namespace Actores.Droid
 
             var storagePath = Android.OS.Environment.ExternalStorageDirectory.Path;
 
-            // The saved name is the last segment of the URL, for example "a.pdf".
-            var pdfName = System.IO.Path.GetFileName(uri.AbsoluteUri);
+            // The saved name is the last segment of the URL's path, for example "a.pdf".
+            var pdfName = System.IO.Path.GetFileName(uri.AbsolutePath);
 
             var localPath = System.IO.Path.Combine(storagePath, pdfName);
 
@@ -41,7 +41,9 @@ namespace Actores.Droid
             webClient.DownloadFileCompleted += (s, e) =>
             {
                 var name = System.IO.Path.GetFileName(localPath);
-                CompleteChanged?.Invoke(this, new CompleteDowloadEventArgs(true));
+                var completed = e.Error == null && !e.Cancelled;
+                CompleteChanged?.Invoke(this, new CompleteDowloadEventArgs(completed));
+                if (!completed) return;
 
                 // Starting an activity must happen on the UI thread.
                 Device.BeginInvokeOnMainThread(delegate {
@@ -54,7 +56,7 @@ namespace Actores.Droid
 
                     intent.SetFlags(ActivityFlags.NewTask);
 
-                    intent.SetFlags(ActivityFlags.GrantReadUriPermission);
+                    intent.AddFlags(ActivityFlags.GrantReadUriPermission);
 
                     intent.SetAction(Intent.ActionView);
 

@@ -95,6 +95,8 @@ namespace Android.Content
 
         public void SetFlags(ActivityFlags flags) => Flags = flags;
 
+        public void AddFlags(ActivityFlags flags) => Flags |= flags;
+
         public void SetDataAndType(Net.Uri data, string type) => (Data, Type) = (data, type);
 
         public void PutExtra(string name, object value) => Extras[name] = value;

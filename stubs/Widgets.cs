@@ -60,7 +60,10 @@ namespace Android.Widget
 
     public class EditText : Views.View
     {
-        public float TextSize { get; set; } = 14;
+        // The stand-in screen has a density of 2: TextSize reads pixels and takes scaled units; SetTextSize takes pixels.
+        float size = 14;
+        public float TextSize { get => size * 2; set => size = value; }
+        public void SetTextSize(Util.ComplexUnitType unit, float value) => size = value / 2;
         public Color HintTextColor { get; private set; }
 
         public void SetHintTextColor(Color color) => HintTextColor = color;
@@ -82,6 +85,11 @@ namespace Android.Widget
             Console.WriteLine($"toast ({Duration}): {Text}");
         }
     }
+}
+
+namespace Android.Util
+{
+    public enum ComplexUnitType { Px = 0 }
 }
 
 namespace Android.Webkit

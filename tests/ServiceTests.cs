@@ -56,9 +56,10 @@ namespace Actores.Tests
         }
 
         [Theory]
-        [InlineData(false, 100)]
-        [InlineData(true, -1)]
-        public async Task DownloadLandsInExternalStorageAndOpensTheViewer(bool chunked, double lastProgress)
+        [InlineData(false, 100, 200)]
+        [InlineData(true, -1, 200)]
+        [InlineData(false, 100, 404)]
+        public async Task DownloadLandsInExternalStorageAndOpensTheViewer(bool chunked, double lastProgress, int status)
         {
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
@@ -71,6 +72,7 @@ namespace Actores.Tests
             _ = Task.Run(async () =>
             {
                 var response = (await server.GetContextAsync()).Response;
+                response.StatusCode = status;
                 response.SendChunked = chunked;
                 if (!chunked) response.ContentLength64 = body.Length;
                 response.OutputStream.Write(body);
@@ -86,7 +88,9 @@ namespace Actores.Tests
             try
             {
                 await storage.SaveTextAsync("acta", $"http://127.0.0.1:{port}/documentos/acta.pdf");
-                Assert.True(await completed.Task.WaitAsync(TimeSpan.FromSeconds(20)));
+                Assert.Equal(status == 200, await completed.Task.WaitAsync(TimeSpan.FromSeconds(20)));
+                // A failed download opens no viewer.
+                if (status != 200) { Assert.Equal(intents, Emulator.Intents.Count); return; }
                 Assert.True(SpinWait.SpinUntil(() => Emulator.Intents.Count > intents && progress.Contains(lastProgress), 5000));
                 Assert.Equal(body, File.ReadAllBytes(path));
                 var view = Emulator.Intents.Last();
