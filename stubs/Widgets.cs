@@ -60,10 +60,9 @@ namespace Android.Widget
 
     public class EditText : Views.View
     {
-        // The stand-in screen has a density of 2: TextSize reads pixels and takes scaled units; SetTextSize takes pixels.
-        float size = 14;
-        public float TextSize { get => size * 2; set => size = value; }
-        public void SetTextSize(Util.ComplexUnitType unit, float value) => size = value / 2;
+        // In pixels: 14 scaled units on the stand-in screen's density of 2.
+        public float TextSize { get; private set; } = 28;
+        public void SetTextSize(Util.ComplexUnitType unit, float value) => TextSize = value;
         public Color HintTextColor { get; private set; }
 
         public void SetHintTextColor(Color color) => HintTextColor = color;
