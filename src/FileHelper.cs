@@ -8,16 +8,16 @@ namespace Actores.Droid
     {
         public string GetLocalFilePath(string filename)
         {
-            string filelocalapth = "";
+            string fileLocalPath = "";
             try
             {
                 string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-                filelocalapth = System.IO.Path.Combine(path, filename);
+                fileLocalPath = System.IO.Path.Combine(path, filename);
             }catch(Exception exception)
             {
                 System.Diagnostics.Debug.WriteLine(exception.Message);
             } 
-            return filelocalapth;
+            return fileLocalPath;
         }
     }
 }
