@@ -15,8 +15,8 @@ namespace Actores.Droid
 
             Intent intent = new Intent();
             intent.SetType("*/*");
-            string[] FilesList = new string[] { "application/excel", "application/pdf", "image/jpeg", "image/png", "application/msword" };
-            intent.PutExtra(Intent.ExtraMimeTypes, FilesList);
+            string[] mimeTypes = new string[] { "application/excel", "application/pdf", "image/jpeg", "image/png", "application/msword" };
+            intent.PutExtra(Intent.ExtraMimeTypes, mimeTypes);
             intent.PutExtra(Intent.ExtraAllowMultiple, true);
             intent.SetAction(Intent.ActionGetContent);
 
