@@ -55,7 +55,6 @@ namespace Actores.Droid
             var memory = new System.IO.MemoryStream();
             try
             {
-                memory = new System.IO.MemoryStream();
                 using (Stream stream = new CryptoStream(memory, transform, CryptoStreamMode.Write))
                 {
                     stream.Write(data, 0, data.Length);
