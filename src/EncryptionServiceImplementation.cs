@@ -77,24 +77,24 @@ namespace Actores.Droid
                 var deriveBytes = new Rfc2898DeriveBytes(EncryptionPassword, saltBytes);
 
                 // Instantiate the RijndaelManaged object used as the Rijndael algorithm.
-                var securedEncryption = new RijndaelManaged();
+                var cipher = new RijndaelManaged();
 
-                int keySizeInBytes = securedEncryption.KeySize / 8;
-                int ivSizeInBytes = securedEncryption.BlockSize / 8;
+                int keySizeInBytes = cipher.KeySize / 8;
+                int ivSizeInBytes = cipher.BlockSize / 8;
 
                 // Use the Rijndael alg's Key and IV derived from the password and salt.
-                securedEncryption.Key = deriveBytes.GetBytes(keySizeInBytes);
-                securedEncryption.IV = deriveBytes.GetBytes(ivSizeInBytes);
+                cipher.Key = deriveBytes.GetBytes(keySizeInBytes);
+                cipher.IV = deriveBytes.GetBytes(ivSizeInBytes);
 
-                byte[] cipherBytes;
-                using (ICryptoTransform decryptor = securedEncryption.CreateDecryptor(securedEncryption.Key, securedEncryption.IV))
+                byte[] plainBytes;
+                using (ICryptoTransform decryptor = cipher.CreateDecryptor(cipher.Key, cipher.IV))
                 {
                     byte[] data = Convert.FromBase64String(encryptedValue);
-                    cipherBytes = InMemoryCrypt(data, decryptor);
+                    plainBytes = InMemoryCrypt(data, decryptor);
                 }
 
-                // Convert the cipherBytes array to a UTF8 string and return it.
-                plainValue = Encoding.UTF8.GetString(cipherBytes);
+                // Convert the plainBytes array to a UTF8 string and return it.
+                plainValue = Encoding.UTF8.GetString(plainBytes);
 
             }catch(Exception exception)
             {
