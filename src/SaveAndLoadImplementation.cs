@@ -40,7 +40,6 @@ namespace Actores.Droid
 
             webClient.DownloadFileCompleted += (s, e) =>
             {
-                var name = System.IO.Path.GetFileName(localPath);
                 var completed = e.Error == null && !e.Cancelled;
                 CompleteChanged?.Invoke(this, new CompleteDowloadEventArgs(completed));
                 if (!completed) return;
